@@ -130,7 +130,7 @@ namespace PririMex.Biblioteka
                 // listeners are not notified.
                 if ((remainingMenus.T_wypozyczenia.Count == 0))
                 {
-                    KomunikatForm frm = new KomunikatForm("Podany wolumin nie jest wypożyczony.");
+                    KomunikatOkForm frm = new KomunikatOkForm("Podany wolumin nie jest wypożyczony.");
                     frm.ShowDialog();
                     return;
                 }

@@ -1,0 +1,79 @@
+namespace PririMex.Biblioteka.RR
+{
+    using System.Resources;
+
+    /// <summary>
+    /// Strongly typed access to the strings of Z.resx.
+    /// </summary>
+    internal class Z
+    {
+        private static ResourceManager resourceMan;
+
+        internal static ResourceManager ResourceManager
+        {
+            get
+            {
+                if (resourceMan == null)
+                {
+                    resourceMan = new ResourceManager("PririMex.Biblioteka.RR.Z", typeof(Z).Assembly);
+                }
+                return resourceMan;
+            }
+        }
+
+        internal static string BladNtw
+        {
+            get { return ResourceManager.GetString("BladNtw"); }
+        }
+
+        internal static string EMailZostalWyslany
+        {
+            get { return ResourceManager.GetString("EMailZostalWyslany"); }
+        }
+
+        internal static string InformacjaNtw
+        {
+            get { return ResourceManager.GetString("InformacjaNtw"); }
+        }
+
+        internal static string NieMoznaWyslacEMailNieWypelnionoPolaAdresDoEMaila
+        {
+            get { return ResourceManager.GetString("NieMoznaWyslacEMailNieWypelnionoPolaAdresDoEMaila"); }
+        }
+
+        internal static string NieMoznaWyslacEMailNieWypelnionoPolaTematEMaila
+        {
+            get { return ResourceManager.GetString("NieMoznaWyslacEMailNieWypelnionoPolaTematEMaila"); }
+        }
+
+        internal static string NieMoznaWyslacEMailNieWypelnionoPolaTrescEMaila
+        {
+            get { return ResourceManager.GetString("NieMoznaWyslacEMailNieWypelnionoPolaTrescEMaila"); }
+        }
+
+        internal static string NieUdaloSieWyslacEMaila
+        {
+            get { return ResourceManager.GetString("NieUdaloSieWyslacEMaila"); }
+        }
+
+        internal static string OddanieZaleglosci
+        {
+            get { return ResourceManager.GetString("OddanieZaleglosci"); }
+        }
+
+        internal static string Pzdr
+        {
+            get { return ResourceManager.GetString("Pzdr"); }
+        }
+
+        internal static string Rb45
+        {
+            get { return ResourceManager.GetString("Rb45"); }
+        }
+
+        internal static string TytuleuDoOddania
+        {
+            get { return ResourceManager.GetString("TytuleuDoOddania"); }
+        }
+    }
+}
