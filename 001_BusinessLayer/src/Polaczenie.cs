@@ -8,13 +8,11 @@ namespace BibliotekaDataAccess
     /// </summary>
     public static class Polaczenie
     {
-        public const string Nazwa = "Biblioteka";
-
         public static string ConnectionString
         {
             get
             {
-                ConnectionStringSettings ustawienie = ConfigurationManager.ConnectionStrings[Nazwa];
+                ConnectionStringSettings ustawienie = ConfigurationManager.ConnectionStrings["Biblioteka"];
                 return ustawienie == null ? null : ustawienie.ConnectionString;
             }
         }
