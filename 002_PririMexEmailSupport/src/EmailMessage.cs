@@ -98,6 +98,7 @@ namespace PririMex.EmailSupport
 			{
 				client = new TcpClient(hostname, port);
 				stream = client.GetStream();
+				stream.Read(stream_req, 0, stream_req.Length);
 				// Only one read follows each write, so a multi-packet reply can leave text that
 				// the next read picks up.
 				request = "HELO mail.example\r\n";
@@ -201,12 +202,9 @@ namespace PririMex.EmailSupport
 				//EHLO and authentication
 				stream.Read (streamWorkData, 0, streamWorkData.Length);
 				requestString = Encoding.ASCII.GetString (streamWorkData);
-				// Looks for "EHLO" in the reply; if it is absent, IndexOf gives -1 and Substring
-				// throws.
-				int ehloIndex = requestString.IndexOf ("EHLO");
-				string respondEHLO = requestString.Substring (ehloIndex, requestString.IndexOf ("\r\n", ehloIndex) - ehloIndex);
-				// Only the first line after "EHLO" is searched for AUTH, so AUTH listed on a later
-				// line is not found.
+				// The server offers AUTH on a line of its EHLO reply, e.g. "250-AUTH LOGIN PLAIN".
+				int ehloIndex = requestString.IndexOf ("AUTH");
+				string respondEHLO = ehloIndex == -1 ? "" : requestString.Substring (ehloIndex, requestString.IndexOf ("\r\n", ehloIndex) - ehloIndex);
 				if (-1 == respondEHLO.IndexOf ("AUTH"))
 				{
 					throw new Exception ("SMTP Error.\r\nEhlo authentication not supported by server.");

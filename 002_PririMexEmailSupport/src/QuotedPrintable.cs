@@ -83,11 +83,11 @@ namespace PririMex.EmailSupport
 				{
 					bool turkish = false;
 					string trk = string.Empty;
-					// These letters get their two-byte UTF-8 value, but only the first byte is
-					// escaped; the second is output as plain hex.
+					// These letters get their two-byte UTF-8 value, each byte escaped on its own
+					// (=C5=82), six characters in all.
 					switch(cArray[i])
 					{
-						case 'Ó': turkish = true; trk = "C396";break;//[C3][96]
+						case 'Ó': turkish = true; trk = "C393";break;//[C3][93]
 						case 'ó': turkish = true; trk = "C3B3";break;//[C3][B3]
 						case 'Ą': turkish = true; trk = "C484";break;//[C4][84]
 						case 'ą': turkish = true; trk = "C485";break;//[C4][85]
@@ -98,7 +98,7 @@ namespace PririMex.EmailSupport
 						case 'Ł': turkish = true; trk = "C581";break;//[C5][81]
 						case 'ł': turkish = true; trk = "C582";break;//[C5][82]
 						case 'Ń': turkish = true; trk = "C583";break;//[C5][83]
-						case 'ń': turkish = true; trk = "C585";break;//[C5][85]
+						case 'ń': turkish = true; trk = "C584";break;//[C5][84]
 						case 'Ś': turkish = true; trk = "C59A";break;//[C5][9A]
 						case 'ś': turkish = true; trk = "C59B";break;//[C5][9B]
 						case 'Ż': turkish = true; trk = "C5BB";break;//[C5][BB]
@@ -107,11 +107,11 @@ namespace PririMex.EmailSupport
 						case 'ź': turkish = true; trk = "C5BA";break;//[C5][BA]
 					}
 
-					writeChar(76, ref cc ,3, sb);
+					writeChar(76, ref cc ,turkish ? 6 : 3, sb);
 					if(!turkish) 
 						sb.Append("="+getEncByte(cArray[i]));
 					else
-						sb.Append("="+trk);
+						sb.Append("="+trk.Insert(2, "="));
 
 				}
 			}

@@ -1,0 +1,45 @@
+using System;
+using System.IO;
+using Xunit;
+using static Poczta;
+
+public class EmailMessageTests
+{
+    [Fact]
+    public void SendToPickupFolderWritesEnvelopeSubjectAndBothParts()
+    {
+        string katalog = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"))).FullName;
+        string adres = Adres();
+        Wiadomosc(adres).Send(katalog);
+        // The "\\" appended to the folder is a separator under MONO_IOMAP=all, as on Windows.
+        string tekst = File.ReadAllText(Assert.Single(Directory.GetFiles(katalog, "*.em7")));
+        Directory.Delete(katalog, true);
+        Assert.Contains("Subject: =?UTF-8?Q?Zaleg=C5=82o=C5=9Bci?=\r\n", tekst);
+        Assert.Contains("Sendfrom: Biblioteka <biblioteka@example.com>\r\nRecipient: Jan Nowak <" + adres + ">\r\n", tekst);
+        Assert.Contains("text/html; encoding=utf-8\r\nContent-transfer-encoding: 8bit\r\n\r\nTermin mija jutro.\r\n", tekst);
+        Assert.Contains("text/plain; encoding=utf-8\r\nContent-transfer-encoding: 8bit\r\n\r\nTermin mija jutro.\r\n", tekst);
+    }
+
+    [Fact]
+    public void SendDeliversFromSenderToRecipient()
+    {
+        string adres = Adres();
+        Wiadomosc(adres).Send("127.0.0.1", 25);
+        Assert.StartsWith("X-Mail-From: biblioteka@example.com\r\nX-Rcpt-To: " + adres + "\r\n", Odebrana(adres));
+    }
+
+    [Fact]
+    public void SendWithAcceptedLoginReachesServer()
+    {
+        string adres = Adres();
+        Wiadomosc(adres).Send("127.0.0.1", 25, "biblioteka", "haslo");
+        Assert.Contains("X-Rcpt-To: " + adres + "\r\n", Odebrana(adres));
+    }
+
+    [Fact]
+    public void SendWithRefusedLoginThrows()
+    {
+        Exception e = Assert.Throws<Exception>(() => Wiadomosc(Adres()).Send("127.0.0.1", 25, "biblioteka", "zle"));
+        Assert.StartsWith("Username and Password not accepted.", e.Message);
+    }
+}
