@@ -186,38 +186,37 @@ namespace PririMex.Biblioteka.BDataSetTableAdapters
         }
     }
 
-    public class V_ksiazki_do_zwrotuTableAdapter : BTableAdapter
+    /// <summary>
+    /// Volumes of one view that are not withdrawn: by inventory number, and by the dynamic search.
+    /// </summary>
+    public abstract class WoluminyTableAdapter : BTableAdapter
     {
-        public int FillByNrInwNieWycofana(DataTable t, int nr) { return Wypelnij(t, "SELECT * FROM v_ksiazki_do_zwrotu WHERE nr_inwentarzowy = @p0 AND NOT wycofana", nr); }
+        private readonly string _widok;
+
+        protected WoluminyTableAdapter(string widok)
+        {
+            _widok = widok;
+        }
+
+        public int FillByNrInwNieWycofana(DataTable t, int nr) { return Wypelnij(t, "SELECT * FROM " + _widok + " WHERE nr_inwentarzowy = @p0 AND NOT wycofana", nr); }
 
         public int DynamicFill(DataTable t, string autor, string tytul, string kluczowe, string notkluczowe, string sygnatura, int typPublikacji, int tematykaPublikacji)
         {
-            return SzukajWoluminow(t, "v_ksiazki_do_zwrotu", autor, tytul, kluczowe, notkluczowe, sygnatura, typPublikacji, tematykaPublikacji);
+            return SzukajWoluminow(t, _widok, autor, tytul, kluczowe, notkluczowe, sygnatura, typPublikacji, tematykaPublikacji);
         }
     }
 
-    public class V_ksiazki_przetrzymaneTableAdapter : BTableAdapter
-    {
-        public int FillByNrInwNieWycofana(DataTable t, int nr) { return Wypelnij(t, "SELECT * FROM v_ksiazki_przetrzymane WHERE nr_inwentarzowy = @p0 AND NOT wycofana", nr); }
+    public class V_ksiazki_do_zwrotuTableAdapter : WoluminyTableAdapter { public V_ksiazki_do_zwrotuTableAdapter() : base("v_ksiazki_do_zwrotu") { } }
 
-        public int DynamicFill(DataTable t, string autor, string tytul, string kluczowe, string notkluczowe, string sygnatura, int typPublikacji, int tematykaPublikacji)
-        {
-            return SzukajWoluminow(t, "v_ksiazki_przetrzymane", autor, tytul, kluczowe, notkluczowe, sygnatura, typPublikacji, tematykaPublikacji);
-        }
-    }
+    public class V_ksiazki_przetrzymaneTableAdapter : WoluminyTableAdapter { public V_ksiazki_przetrzymaneTableAdapter() : base("v_ksiazki_przetrzymane") { } }
 
-    public class V_ksiazkiTableAdapter : BTableAdapter
+    public class V_ksiazkiTableAdapter : WoluminyTableAdapter
     {
-        public int FillByNrInwNieWycofana(DataTable t, int nr) { return Wypelnij(t, "SELECT * FROM v_ksiazki WHERE nr_inwentarzowy = @p0 AND NOT wycofana", nr); }
+        public V_ksiazkiTableAdapter() : base("v_ksiazki") { }
 
         public int FillBySygnaturaNieWycofana(DataTable t, string sygnatura)
         {
             return Wypelnij(t, "SELECT * FROM v_ksiazki WHERE sygnatura = @p0 AND NOT wycofana ORDER BY ksiazka_id", sygnatura);
-        }
-
-        public int DynamicFill(DataTable t, string autor, string tytul, string kluczowe, string notkluczowe, string sygnatura, int typPublikacji, int tematykaPublikacji)
-        {
-            return SzukajWoluminow(t, "v_ksiazki", autor, tytul, kluczowe, notkluczowe, sygnatura, typPublikacji, tematykaPublikacji);
         }
 
         public int FillByWycofane(DataTable t) { return Wypelnij(t, "SELECT * FROM v_ksiazki WHERE wycofana ORDER BY nr_inwentarzowy"); }
