@@ -15,11 +15,6 @@ def authenticate(server, session, envelope, mechanism, data):
 
 
 class Handler:
-    # The whole EHLO reply in one write, as common servers send it.
-    async def handle_EHLO(self, server, session, envelope, hostname, responses):
-        session.host_name = hostname
-        return ["\r\n".join(responses)]
-
     async def handle_MAIL(self, server, session, envelope, address, options):
         if getattr(session, "refused", False):
             return "530 5.7.0 Authentication required"

@@ -199,9 +199,15 @@ namespace PririMex.EmailSupport
 			try
 			{	
 
-				//EHLO and authentication
-				stream.Read (streamWorkData, 0, streamWorkData.Length);
-				requestString = Encoding.ASCII.GetString (streamWorkData);
+				//EHLO and authentication; the reply is read up to its last line, "250 ..."
+				int read;
+				requestString = "";
+				do
+				{
+					read = stream.Read (streamWorkData, 0, streamWorkData.Length);
+					requestString += Encoding.ASCII.GetString (streamWorkData, 0, read);
+				}
+				while (read > 0 && !Regex.IsMatch (requestString, "(^|\n)\\d{3} [^\n]*\n"));
 				// The server offers AUTH on a line of its EHLO reply, e.g. "250-AUTH LOGIN PLAIN".
 				int ehloIndex = requestString.IndexOf ("AUTH");
 				string respondEHLO = ehloIndex == -1 ? "" : requestString.Substring (ehloIndex, requestString.IndexOf ("\r\n", ehloIndex) - ehloIndex);
