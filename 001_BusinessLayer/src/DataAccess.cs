@@ -718,9 +718,8 @@ namespace BusinessLayer
 
         /// <summary>
         /// Loads the lists under the lock on first access, or after RefreshDictionaries was set.
-        /// Both flags are cleared before InitDictionaries runs. If that load throws, the flags stay
-        /// cleared and the earlier _dictionaries, empty at first, goes on being returned until
-        /// another refresh is requested.
+        /// Both flags are cleared only after InitDictionaries has loaded all six lists, so a load
+        /// that throws is tried again on the next read.
         /// </summary>
         protected BDataSet Dictionaries
         {
@@ -730,9 +729,9 @@ namespace BusinessLayer
                 {
                     if (_refreshDictionaries || !_initialized)
                     {
+                        InitDictionaries();
                         _initialized = true;
                         _refreshDictionaries = false;
-                        InitDictionaries();
                     }
                 }
                 // Only the reference is read here. InitDictionaries replaces it whole, so a caller

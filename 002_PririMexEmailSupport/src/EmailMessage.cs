@@ -148,11 +148,14 @@ namespace PririMex.EmailSupport
 			buffer = Encoding.ASCII.GetBytes(request);
 			stream.Write(buffer, 0, buffer.Length);
 			stream.Read(stream_req, 0, stream_req.Length);
+			if(!Encoding.ASCII.GetString(stream_req).StartsWith("250"))
+				throw new Exception (String.Format("Message Submission Failed. Returned response was - {0}.", Encoding.ASCII.GetString(stream_req)));
 
 			//closing the connection
 			request = "QUIT\r\n";
 			buffer = Encoding.ASCII.GetBytes(request);
 			stream.Write(buffer, 0, buffer.Length);
+			client.Close();
 		}
 
 		/// <summary>
@@ -332,11 +335,11 @@ namespace PririMex.EmailSupport
 
 		/// <summary>
 		/// True when quoted-printable encoding changes the text, e.g. any byte outside printable
-		/// ASCII or '='. Throws on null.
+		/// ASCII or '='. False for null, which is written as an empty name.
 		/// </summary>
 		private bool needsEncoding (string s)
 		{
-			if (s != QuotedPrintable.Encode (s, System.Text.Encoding.UTF8))
+			if (s != null && s != QuotedPrintable.Encode (s, System.Text.Encoding.UTF8))
 				return true;
 			else
 				return false;
@@ -433,9 +436,9 @@ namespace PririMex.EmailSupport
 			}
 			catch (Exception ex)
 			{
-				// The format has one placeholder, so only m_strPidFile appears; the machine name
-				// and inner message are not included.
-				throw new Exception (String.Format("Error Sending Email - {0}. búEnvironment Machine - ", m_strPidFile, System.Environment.MachineName, ex.Message));
+				// The machine name and the cause's message follow m_strPidFile; the cause is kept as
+				// the inner exception.
+				throw new Exception (String.Format("Error Sending Email - {0}. búEnvironment Machine - {1} - {2}", m_strPidFile, System.Environment.MachineName, ex.Message), ex);
 			}
 		}
 
@@ -455,7 +458,7 @@ namespace PririMex.EmailSupport
 			contentRegex = new Regex (backgroundUriRegex, RegexOptions.IgnoreCase | RegexOptions.Compiled);
 
 
-			String linkRegex = @"<link.*?screen.*?stylesheet.*?>";
+			String linkRegex = @"<link.*?screen.*?stylesheet.*?href=['""]([^'""]*)['""].*?>";
 			fileRegex = new Regex (linkRegex, RegexOptions.IgnoreCase | RegexOptions.Compiled);
 
 			m_fileuriList.Length = 0;
@@ -471,11 +474,10 @@ namespace PririMex.EmailSupport
 			mcUrl = valueRegex.Matches(pMatchText);
 			foreach (System.Text.RegularExpressions.Match myMatch in mcUrl)
 			{
-				// Groups[1] of valueRegex is the optional "s" of https, not the URI, so every key
-				// here is "" or "s".
-				if (!m_fileUris.ContainsKey (myMatch.Groups[1].Value))
+				// The whole match, Groups[0], is the image URI used as the key.
+				if (!m_fileUris.ContainsKey (myMatch.Groups[0].Value))
 				{			
-					m_fileUris.Add (myMatch.Groups[1].Value , Guid.NewGuid ());
+					m_fileUris.Add (myMatch.Groups[0].Value , Guid.NewGuid ());
 				}
 			}
 
@@ -522,7 +524,7 @@ namespace PririMex.EmailSupport
 		/// <returns></returns>
 		private string embedFileUris (System.Text.RegularExpressions.Match pMatch)
 		{
-			string fileuri = pMatch.Groups[1].Value;
+			string fileuri = pMatch.Groups[0].Value;
 			// Uses the same Guid as the part's Content-Id so the link and the inline part match.
 			string embedFileUri = string.Format ("cid:{0}", m_fileUris[fileuri]);
 
@@ -620,13 +622,6 @@ namespace PririMex.EmailSupport
 				sb.AppendFormat("{0}\r\n", value.Substring(i, 60));
 			}
 			sb.Append (value.Substring (i));
-			i=0;
-			// Pads the last line with '=' up to 60; a length that is an exact multiple of 60 gets
-			// 60 more '='.
-			for(; i < 60 - value.Length%60; i++)
-			{
-				sb.Append('=');
-			}
 			sb.Append ("\r\n");
 
 			return sb.ToString();

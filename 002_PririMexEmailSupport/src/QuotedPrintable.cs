@@ -73,7 +73,7 @@ namespace PririMex.EmailSupport
 				}
 					// tabs and space are encoded in ascii unless they occur at the end of a line.
 					// just treating them like normal chars for casting. 
-				else if( cArray[i]=='\t' || cArray[i]==' ') 
+				else if( (cArray[i]=='\t' || cArray[i]==' ') && peek(i,cArray,1)!='\r' && peek(i,cArray,1)!='\n') 
 				{ 
 					writeChar(76, ref cc ,0,sb);
 					sb.Append(Convert.ToChar(cArray[i]));
@@ -107,9 +107,13 @@ namespace PririMex.EmailSupport
 						case 'ź': turkish = true; trk = "C5BA";break;//[C5][BA]
 					}
 
-					writeChar(76, ref cc ,turkish ? 6 : 3, sb);
+					// Any other character is escaped byte by byte in the given encoding, e.g. € in
+					// UTF-8 gives =E2=82=AC.
+					byte[] bytes = encoding.GetBytes(cArray, i, 1);
+					writeChar(76, ref cc ,turkish ? 6 : 3 * bytes.Length, sb);
 					if(!turkish) 
-						sb.Append("="+getEncByte(cArray[i]));
+						foreach(byte b in bytes)
+							sb.Append("="+b.ToString("X2"));
 					else
 						sb.Append("="+trk.Insert(2, "="));
 

@@ -61,8 +61,7 @@ namespace PririMex.EmailSupport
 		{
 			set
 			{
-				// The header name is given with a trailing colon.
-				M_MailMessage.Headers.Add ("Disposition-Notification-To:", value);
+				M_MailMessage.Headers.Add ("Disposition-Notification-To", value);
 			}
 		}
 
@@ -167,7 +166,7 @@ namespace PririMex.EmailSupport
 		{
 			try
 			{
-				Regex TmpRegEx = new Regex (@"\<!--:begin:--\>[ *]" + pId + @"[ *]\<!--:replace:--\>.*?\<!--:end:--\>[ *]" + pId + @"[ *]", RegexOptions.IgnoreCase | RegexOptions.Compiled | RegexOptions.Singleline);
+				Regex TmpRegEx = new Regex (@"\<!--:begin:--\> *" + pId + @" *\<!--:replace:--\>.*?\<!--:end:--\> *" + pId + @" *", RegexOptions.IgnoreCase | RegexOptions.Compiled | RegexOptions.Singleline);
 				string TmpStr = TmpRegEx.Replace (M_MailMessage.Body, pValue);
 				M_MailMessage.Body = TmpStr;
 				return true;

@@ -95,10 +95,9 @@ namespace PririMex.Biblioteka
 
             EmailMessage email = new EmailMessage();
 
-            // The edited notice body is wrapped in a second html/body pair; the text already holds
-            // a full document from PrepareZaleglosciHTML, so the greeting lands after its closing
-            // tags.
-            email.Message = String.Format(@"<html><body>{0}<br />{1}</body></html>", txtKomunikat.Text, RR.Z.Pzdr);
+            // The notice body is wrapped in one html/body pair; a full document from
+            // PrepareZaleglosciHTML loses its own pair, so the greeting stays inside the body.
+            email.Message = String.Format(@"<html><body>{0}<br />{1}</body></html>", txtKomunikat.Text.Replace("<html><body>", "").Replace("</body></html>", ""), RR.Z.Pzdr);
             email.RecipientAddress = txtEMail.Text;
             email.RecipientName = _czytelnikFullName;
             email.SenderAddress = _senderEMail;
@@ -155,10 +154,12 @@ namespace PririMex.Biblioteka
             _dataSet = new BDataSet();
             _dataSet = businessComponent.PobierzCzytelnika(czytelnikID.Value, _dataSet);
 
-            // A reader ID that matches no record leaves the stored reader, server and sender
-            // fields from any earlier call untouched.
+            // A reader ID that matches no record disables and clears the panel as a null ID does,
+            // so no notice goes out for an earlier reader.
             if (_dataSet.T_czytelnicy.Count == 0)
             {
+                pnlWypozyczenia.Enabled = false;
+                ClearControls();
                 txtEMail.Focus();
                 return;
             }
@@ -299,9 +300,9 @@ o wstrzymania wypożyczeń do czasu uiszczenia stosownych należności.<br/></p>
 
         private void btnOdswiez_Click(object sender, EventArgs e)
         {
-            // Refresh reloads the current page and fires Navigated again, which is how edits in
-            // the text box reach the preview.
-            webBrowser.Refresh();
+            // Navigating to about:blank fires Navigated again, which is how edits in the text box
+            // reach the preview; Refresh raises no Navigated event.
+            webBrowser.Navigate("about:blank");
         }
 
         #endregion Private methods

@@ -32,6 +32,7 @@ namespace PririMex.Biblioteka
         public UCProlonguj()
         {
             this.InitializeComponent();
+            this.UstawWidocznosc(false);
         }
         
         public int? KsiazkaID

@@ -489,7 +489,8 @@ namespace PririMex.Biblioteka
             set
             {
                 // A non-null id runs the lookup at once and writes the reader's number into the
-                // text box. Null only clears the stored id and leaves the labels as they are.
+                // text box; a rejected lookup clears the id again. Null only clears the stored id
+                // and leaves the labels as they are.
                 _czytelnikID = value;
                 if (value != null)
                     BtnSzukaj_Click(value, false);
@@ -530,6 +531,7 @@ namespace PririMex.Biblioteka
             // shown.
             if (this._bDataSet.T_czytelnicy.Count != 1)
             {
+                _czytelnikID = null;
                 MessageBox.Show(StringLookup.ah(-991802865), StringLookup.ah(-991802850), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 this.txtNrCzytelnika.Focus();
                 return;

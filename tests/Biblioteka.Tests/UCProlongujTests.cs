@@ -21,6 +21,7 @@ public class UCProlongujTests : TestUi
         Ui(() =>
         {
             var uc = Pokaz(new UCProlonguj());
+            Assert.All(Pola(uc), p => Assert.False(p.Visible, p.Name));
             uc.KsiazkaID = 7;
             Assert.All(Pola(uc), p => Assert.True(p.Visible, p.Name));
             uc.KsiazkaID = null;

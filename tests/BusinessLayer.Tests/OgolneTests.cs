@@ -119,6 +119,16 @@ public class OgolneTests : TestBazy
     }
 
     [Fact]
+    public void NieudaneWczytanieListJestPonawianePrzyNastepnymOdczycie()
+    {
+        Sql("ALTER TABLE t_lokalizacje RENAME TO t_lokalizacje_brak");
+        try { Assert.ThrowsAny<Exception>(() => da.PobierzLokalizacje()); }
+        finally { Sql("ALTER TABLE t_lokalizacje_brak RENAME TO t_lokalizacje"); }
+        Sql("INSERT INTO t_lokalizacje (nazwa) VALUES (@p0)", "Magazyn");
+        Assert.Equal("Magazyn", Kolumna(da.PobierzLokalizacje().T_lokalizacje, "nazwa"));
+    }
+
+    [Fact]
     public void PonownePobranieNadpisujeWierszOTymSamymKluczu()
     {
         Slownik("T_tematyki", da.AktualizujTematyki, "Historia");

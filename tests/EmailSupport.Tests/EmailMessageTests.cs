@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using PririMex.EmailSupport;
 using Xunit;
 using static Poczta;
 
@@ -26,6 +27,17 @@ public class EmailMessageTests
         string adres = Adres();
         Wiadomosc(adres).Send("127.0.0.1", 25);
         Assert.StartsWith("X-Mail-From: biblioteka@example.com\r\nX-Rcpt-To: " + adres + "\r\n", Odebrana(adres));
+    }
+
+    [Fact]
+    public void SendWithoutNamesDelivers()
+    {
+        string adres = Adres();
+        EmailMessage wiadomosc = Wiadomosc(adres);
+        wiadomosc.SenderName = null;
+        wiadomosc.RecipientName = null;
+        wiadomosc.Send("127.0.0.1", 25);
+        Assert.Contains("Sendfrom:  <biblioteka@example.com>\r\nRecipient:  <" + adres + ">\r\n", Odebrana(adres));
     }
 
     [Fact]

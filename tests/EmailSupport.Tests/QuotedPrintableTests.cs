@@ -6,9 +6,10 @@ using Xunit;
 public class QuotedPrintableTests
 {
     [Fact]
-    public void EscapesEachByteOfPolishLetters()
+    public void EscapesEachByteOfPolishAndOtherLetters()
     {
         Assert.Equal("Zaleg=C5=82o=C5=9Bci =C3=93smy dzie=C5=84", QuotedPrintable.Encode("Zaległości Ósmy dzień", Encoding.UTF8));
+        Assert.Equal("Caf=C3=A9 5 =E2=82=AC", QuotedPrintable.Encode("Café 5 €", Encoding.UTF8));
     }
 
     [Fact]

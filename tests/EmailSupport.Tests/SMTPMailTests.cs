@@ -31,11 +31,13 @@ public class SMTPMailTests
         mail.To = new MailAddress(a1);
         mail.To = new MailAddress(a2);
         mail.Attach = zalacznik;
+        mail.NotifyTo = "biblioteka@example.com";
         Assert.True(mail.send());
         File.Delete(zalacznik);
         string odebrana = Odebrana(temat);
         Assert.Contains("X-Rcpt-To: " + a1 + "\r\nX-Rcpt-To: " + a2 + "\r\n", odebrana);
         Assert.Contains("\r\n\r\nWitaj Jan! Oddaj Lalka.\r\n", odebrana);
+        Assert.Contains("\r\nDisposition-Notification-To: biblioteka@example.com\r\n", odebrana);
         Assert.Contains("filename=" + Path.GetFileName(zalacznik) + "\r\n\r\nemFsYWN6bmlr\r\n", odebrana);
     }
 
