@@ -1,7 +1,8 @@
-"""Mail server for the tests: 127.0.0.1:25, AUTH LOGIN/PLAIN without TLS for biblioteka/haslo only,
+"""Mail server for the tests: 127.0.0.1:25, AUTH LOGIN/PLAIN after STARTTLS (the certificate for localhost
+in /etc/pririmex-smtp that .ci/services.sh makes) for biblioteka/haslo only,
 mail without AUTH too (not after a refused login). Each message goes to $SMTP_MAILDIR as its own .eml:
 X-Mail-From, one X-Rcpt-To per recipient, then the data as received. Run with /usr/bin/python3."""
-import os, tempfile, threading
+import os, ssl, tempfile, threading
 from aiosmtpd.controller import Controller
 from aiosmtpd.smtp import AuthResult
 
@@ -34,6 +35,10 @@ class Handler:
 
 if __name__ == "__main__":
     os.makedirs(MAILDIR, exist_ok=True)
-    Controller(Handler(), hostname="127.0.0.1", port=25, authenticator=authenticate,
-               auth_require_tls=False).start()
+    tls = ssl.create_default_context(ssl.Purpose.CLIENT_AUTH)
+    tls.load_cert_chain("/etc/pririmex-smtp/cert.pem", "/etc/pririmex-smtp/key.pem")
+    # Mono's SmtpClient (SMTPMail) offers TLS 1.0 alone; EmailMessage's SslStream takes TLS 1.2.
+    tls.minimum_version = ssl.TLSVersion.TLSv1
+    tls.set_ciphers("DEFAULT:@SECLEVEL=0")
+    Controller(Handler(), hostname="127.0.0.1", port=25, authenticator=authenticate, tls_context=tls).start()
     threading.Event().wait()

@@ -5,6 +5,7 @@ using System.Text;
 using System.Text.RegularExpressions;
 using System.Net.Sockets;
 using System.Net;
+using System.Net.Security;
 
 namespace PririMex.EmailSupport
 {
@@ -169,7 +170,7 @@ namespace PririMex.EmailSupport
 		}
 
 		/// <summary>
-		/// Send message through SMTP using authorization.
+		/// Send message through SMTP using authorization, after STARTTLS has made the connection TLS.
 		/// </summary>
 		/// <param name="hostname">The hostname of the SMTP server.</param>
 		/// <param name="port">The SMTP port typically 25.</param>
@@ -178,7 +179,7 @@ namespace PririMex.EmailSupport
 		public void Send (string hostname, int port, string username, string password)
 		{
 			TcpClient client = null;
-			NetworkStream stream = null;
+			Stream stream = null;
 			byte[] buffer, streamWorkData = new byte[1000];
 			string requestString;
 			Initialize ();
@@ -204,6 +205,33 @@ namespace PririMex.EmailSupport
 
 				//EHLO and authentication; the reply is read up to its last line, "250 ..."
 				int read;
+				requestString = "";
+				do
+				{
+					read = stream.Read (streamWorkData, 0, streamWorkData.Length);
+					requestString += Encoding.ASCII.GetString (streamWorkData, 0, read);
+				}
+				while (read > 0 && !Regex.IsMatch (requestString, "(^|\n)\\d{3} [^\n]*\n"));
+				// The password is never sent in clear: STARTTLS turns the connection into TLS with the
+				// server's certificate checked against hostname, and EHLO is sent again over it.
+				if (-1 == requestString.IndexOf ("STARTTLS"))
+				{
+					throw new Exception ("SMTP Error.\r\nSTARTTLS not supported by server; the password is not sent unencrypted.");
+				}
+				buffer = Encoding.ASCII.GetBytes ("STARTTLS\r\n");
+				stream.Write (buffer, 0, buffer.Length);
+				clearBuffer (streamWorkData);
+				stream.Read (streamWorkData, 0, streamWorkData.Length);
+				requestString = Encoding.ASCII.GetString (streamWorkData);
+				if (!requestString.StartsWith ("220"))
+				{
+					throw new Exception (String.Format ("SMTP Error.\r\nReturned response invalid - {0}.", requestString));
+				}
+				SslStream sslStream = new SslStream (stream);
+				sslStream.AuthenticateAsClient (hostname);
+				stream = sslStream;
+				buffer = Encoding.ASCII.GetBytes ("EHLO " + Dns.GetHostName () + "\r\n");
+				stream.Write (buffer, 0, buffer.Length);
 				requestString = "";
 				do
 				{

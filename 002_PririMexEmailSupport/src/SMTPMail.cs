@@ -140,10 +140,12 @@ namespace PririMex.EmailSupport
 		{
 			set
 			{
-				// Both credential setters share one NetworkCredential, so either can be set first.
+				// Both credential setters share one NetworkCredential, so either can be set first;
+				// with credentials the client sends them only after STARTTLS.
 				if (M_SmtpClient.Credentials == null)
 					M_SmtpClient.Credentials = new System.Net.NetworkCredential ();
 				(M_SmtpClient.Credentials as System.Net.NetworkCredential).UserName = value;
+				M_SmtpClient.EnableSsl = true;
 			}
 		}
 
@@ -154,6 +156,7 @@ namespace PririMex.EmailSupport
 				if (M_SmtpClient.Credentials == null)
 					M_SmtpClient.Credentials = new System.Net.NetworkCredential ();
 				(M_SmtpClient.Credentials as System.Net.NetworkCredential).Password = value;
+				M_SmtpClient.EnableSsl = true;
 			}
 		}
 

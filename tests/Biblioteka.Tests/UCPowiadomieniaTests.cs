@@ -12,7 +12,7 @@ public class UCPowiadomieniaTests : TestUi
     private static UCPowiadomienia Pokaz(int czytelnik)
     {
         var uc = Pokaz(new UCPowiadomienia());
-        uc.Initialize(czytelnik, "biblioteka", "127.0.0.1", "haslo", "biblioteka@example.com", "Biblioteka Testowa");
+        uc.Initialize(czytelnik, "biblioteka", "localhost", "haslo", "biblioteka@example.com", "Biblioteka Testowa");
         return uc;
     }
 

@@ -1,5 +1,8 @@
 using System;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
 using PririMex.EmailSupport;
 using Xunit;
 using static Poczta;
@@ -44,14 +47,40 @@ public class EmailMessageTests
     public void SendWithAcceptedLoginReachesServer()
     {
         string adres = Adres();
-        Wiadomosc(adres).Send("127.0.0.1", 25, "biblioteka", "haslo");
+        Wiadomosc(adres).Send("localhost", 25, "biblioteka", "haslo");
         Assert.Contains("X-Rcpt-To: " + adres + "\r\n", Odebrana(adres));
+    }
+
+    [Fact]
+    public void SendWithLoginKeepsPasswordFromServerWithoutStarttls()
+    {
+        var serwer = new TcpListener(IPAddress.Loopback, 0);
+        serwer.Start();
+        string odebrane = "";
+        var watek = new Thread(() =>
+        {
+            using (TcpClient klient = serwer.AcceptTcpClient())
+            {
+                var czytnik = new StreamReader(klient.GetStream());
+                var pisarz = new StreamWriter(klient.GetStream()) { AutoFlush = true, NewLine = "\r\n" };
+                pisarz.WriteLine("220 localhost");
+                odebrane += czytnik.ReadLine();
+                pisarz.WriteLine("250-localhost\r\n250 AUTH LOGIN PLAIN");
+                odebrane += czytnik.ReadLine();
+            }
+        });
+        watek.Start();
+        Exception e = Assert.Throws<Exception>(() => Wiadomosc(Adres()).Send("127.0.0.1", ((IPEndPoint)serwer.LocalEndpoint).Port, "biblioteka", "haslo"));
+        watek.Join();
+        serwer.Stop();
+        Assert.StartsWith("SMTP Error.\r\nSTARTTLS not supported by server", e.Message);
+        Assert.DoesNotContain("AUTH", odebrane);
     }
 
     [Fact]
     public void SendWithRefusedLoginThrows()
     {
-        Exception e = Assert.Throws<Exception>(() => Wiadomosc(Adres()).Send("127.0.0.1", 25, "biblioteka", "zle"));
+        Exception e = Assert.Throws<Exception>(() => Wiadomosc(Adres()).Send("localhost", 25, "biblioteka", "zle"));
         Assert.StartsWith("Username and Password not accepted.", e.Message);
     }
 }

@@ -9,7 +9,7 @@ public class SMTPMailTests
 {
     static SMTPMail List(string temat, string tresc)
     {
-        var mail = new SMTPMail { SMTPServer = "127.0.0.1", From = new MailAddress("biblioteka@example.com"), Subject = temat };
+        var mail = new SMTPMail { SMTPServer = "localhost", From = new MailAddress("biblioteka@example.com"), Subject = temat };
         string plik = Path.GetTempFileName();
         File.WriteAllText(plik, tresc);
         Assert.True(mail.setBodyFromFile(plik, true));
