@@ -24,7 +24,6 @@ namespace PririMex.Przyklad
         {
             this.Text = "Wypożyczalnia - przykład";
             this.AutoSize = true;
-            this.ucProlonguj.KsiazkaID = null;
             var uklad = new FlowLayoutPanel { AutoSize = true, WrapContents = false };
             uklad.Controls.AddRange(new Control[] { this.ucSzczegolyCzytelnik, this.ucProlonguj, this.ucPowiadomienia });
             this.Controls.Add(uklad);
