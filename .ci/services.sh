@@ -1,6 +1,6 @@
 #!/bin/bash
 # Starts what the tests and the example use: PostgreSQL with the database $1 made anew from
-# 001_BusinessLayer/schema.sql (and any further SQL files given), and the mail server on 127.0.0.1:25 with
+# BusinessLayer/schema.sql (and any further SQL files given), and the mail server on 127.0.0.1:25 with
 # a certificate for localhost that this machine (and so Mono) trusts.
 set -euo pipefail
 cd "$(dirname "$0")/.."
@@ -10,7 +10,7 @@ pg_ctlcluster 15 main start 2>/dev/null || pg_ctlcluster 15 main status >/dev/nu
 psql() { su postgres -c "psql -q -v ON_ERROR_STOP=1 $*"; }
 psql "-c \"DO 'BEGIN CREATE ROLE biblioteka LOGIN PASSWORD ''biblioteka''; EXCEPTION WHEN duplicate_object THEN NULL; END'\""
 psql "-c 'DROP DATABASE IF EXISTS $baza WITH (FORCE)' -c 'CREATE DATABASE $baza OWNER biblioteka'"
-for plik in 001_BusinessLayer/schema.sql "$@"; do
+for plik in BusinessLayer/schema.sql "$@"; do
     PGPASSWORD=biblioteka command psql -q -v ON_ERROR_STOP=1 -h localhost -U biblioteka -d "$baza" -f "$plik"
 done
 if [ ! -f /usr/local/share/ca-certificates/pririmex-smtp.crt ]; then
