@@ -238,7 +238,7 @@ namespace PririMex.Biblioteka
             this.cbxTyp.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.cbxTyp.FormattingEnabled = true;
             this.cbxTyp.Items.AddRange(new object[] {
-            RR.Z.OddanieZaleglosci});
+            Properties.Resources.OddanieZaleglosci});
             this.cbxTyp.Location = new System.Drawing.Point(121, 57);
             this.cbxTyp.Name = "cbxTyp";
             this.cbxTyp.Size = new System.Drawing.Size(380, 21);

@@ -76,20 +76,20 @@ namespace PririMex.Biblioteka
         {
             if (String.IsNullOrEmpty(txtEMail.Text))
             {
-                MessageBox.Show(RR.Z.NieMoznaWyslacEMailNieWypelnionoPolaAdresDoEMaila,
-                                 RR.Z.InformacjaNtw, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                MessageBox.Show(Properties.Resources.NieMoznaWyslacEMailNieWypelnionoPolaAdresDoEMaila,
+                                 Properties.Resources.InformacjaNtw, MessageBoxButtons.OK, MessageBoxIcon.Information);
                 return;
             }
             if (String.IsNullOrEmpty(txtTemat.Text))
             {
-                MessageBox.Show(RR.Z.NieMoznaWyslacEMailNieWypelnionoPolaTematEMaila,
-                                 RR.Z.InformacjaNtw, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                MessageBox.Show(Properties.Resources.NieMoznaWyslacEMailNieWypelnionoPolaTematEMaila,
+                                 Properties.Resources.InformacjaNtw, MessageBoxButtons.OK, MessageBoxIcon.Information);
                 return;
             }
             if (String.IsNullOrEmpty(txtKomunikat.Text))
             {
-                MessageBox.Show(RR.Z.NieMoznaWyslacEMailNieWypelnionoPolaTrescEMaila,
-                                 RR.Z.InformacjaNtw, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                MessageBox.Show(Properties.Resources.NieMoznaWyslacEMailNieWypelnionoPolaTrescEMaila,
+                                 Properties.Resources.InformacjaNtw, MessageBoxButtons.OK, MessageBoxIcon.Information);
                 return;
             }
 
@@ -97,7 +97,7 @@ namespace PririMex.Biblioteka
 
             // The notice body is wrapped in one html/body pair; a full document from
             // PrepareZaleglosciHTML loses its own pair, so the greeting stays inside the body.
-            email.Message = String.Format(@"<html><body>{0}<br />{1}</body></html>", txtKomunikat.Text.Replace("<html><body>", "").Replace("</body></html>", ""), RR.Z.Pzdr);
+            email.Message = String.Format(@"<html><body>{0}<br />{1}</body></html>", txtKomunikat.Text.Replace("<html><body>", "").Replace("</body></html>", ""), Properties.Resources.Pzdr);
             email.RecipientAddress = txtEMail.Text;
             email.RecipientName = _czytelnikFullName;
             email.SenderAddress = _senderEMail;
@@ -109,14 +109,14 @@ namespace PririMex.Biblioteka
                 // Port 25 is fixed here; the server, login and password come only from Initialize,
                 // so sending before a successful Initialize passes nulls.
                 email.Send(_eMailServer, 25, _eMailLogin, _eMailPassword);
-                MessageBox.Show(RR.Z.EMailZostalWyslany, RR.Z.InformacjaNtw, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                MessageBox.Show(Properties.Resources.EMailZostalWyslany, Properties.Resources.InformacjaNtw, MessageBoxButtons.OK, MessageBoxIcon.Information);
             }
             catch (System.Exception exc)
             {
                 // Any failure of the send, including a rejected login or unreachable server, is
                 // shown to staff with the exception text appended.
-                MessageBox.Show(RR.Z.NieUdaloSieWyslacEMaila + exc.Message,
-                                RR.Z.BladNtw, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show(Properties.Resources.NieUdaloSieWyslacEMaila + exc.Message,
+                                Properties.Resources.BladNtw, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 
@@ -213,7 +213,7 @@ o wstrzymania wypożyczeń do czasu uiszczenia stosownych należności.<br/></p>
             bDataSet = businessComponent.PobierzAktualneWypozyczeniaWgCzytelnikId(_czytelnikID.Value, bDataSet);
             bDataSet = businessComponent.PobierzHistorieCzytelnika(_czytelnikID.Value, bDataSet);
             rbHTML.Append(@"<table border=""0"" cellpadding=""0"" cellspacing=""0""><tr><td width=""600""><p align=""left""><u>");
-            rbHTML.Append(String.Format(RR.Z.TytuleuDoOddania));
+            rbHTML.Append(String.Format(Properties.Resources.TytulyDoOddania));
             rbHTML.Append(@"</u></p></td></tr>");
             int i = 1;
             // Only loans flagged as overdue are listed; the running number i starts at 1 and
@@ -243,9 +243,9 @@ o wstrzymania wypożyczeń do czasu uiszczenia stosownych należności.<br/></p>
             if (cbxTyp.SelectedIndex < 0)
                 return;
 
-            if (cbxTyp.SelectedItem.Equals(RR.Z.OddanieZaleglosci))
+            if (cbxTyp.SelectedItem.Equals(Properties.Resources.OddanieZaleglosci))
             {
-                txtTemat.Text = _nazwaBiblioteki + RR.Z.Rb45;
+                txtTemat.Text = _nazwaBiblioteki + Properties.Resources.InformacjaOZaleglosciach;
                 txtKomunikat.Text = PrepareZaleglosciHTML();
                 _stan = State.Zaleglosci;
                 // Navigating to about:blank raises Navigated, and webBrowser_Navigated then writes

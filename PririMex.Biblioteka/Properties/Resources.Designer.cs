@@ -1,11 +1,11 @@
-namespace PririMex.Biblioteka.RR
+namespace PririMex.Biblioteka.Properties
 {
     using System.Resources;
 
     /// <summary>
-    /// Strongly typed access to the strings of Z.resx.
+    /// Strongly typed access to the strings of Resources.resx.
     /// </summary>
-    internal class Z
+    internal class Resources
     {
         private static ResourceManager resourceMan;
 
@@ -15,7 +15,7 @@ namespace PririMex.Biblioteka.RR
             {
                 if (resourceMan == null)
                 {
-                    resourceMan = new ResourceManager("PririMex.Biblioteka.RR.Z", typeof(Z).Assembly);
+                    resourceMan = new ResourceManager("PririMex.Biblioteka.Properties.Resources", typeof(Resources).Assembly);
                 }
                 return resourceMan;
             }
@@ -66,14 +66,14 @@ namespace PririMex.Biblioteka.RR
             get { return ResourceManager.GetString("Pzdr"); }
         }
 
-        internal static string Rb45
+        internal static string InformacjaOZaleglosciach
         {
-            get { return ResourceManager.GetString("Rb45"); }
+            get { return ResourceManager.GetString("InformacjaOZaleglosciach"); }
         }
 
-        internal static string TytuleuDoOddania
+        internal static string TytulyDoOddania
         {
-            get { return ResourceManager.GetString("TytuleuDoOddania"); }
+            get { return ResourceManager.GetString("TytulyDoOddania"); }
         }
     }
 }
