@@ -82,7 +82,7 @@ namespace PririMex.Biblioteka
             }
         }
         
-        private void maskedTextBoxLiczbaDni_TextChanged(object e, System.EventArgs m)
+        private void maskedTextBoxLiczbaDni_TextChanged(object sender, System.EventArgs e)
         {
             // Clearing the box leaves the previous due date shown rather than failing to parse an
             // empty string.
@@ -104,32 +104,32 @@ namespace PririMex.Biblioteka
             this.maskedTextBoxProlongowanyDo.Text = DateTime.Today.AddDays(liczbaDni).ToString("dd.MM.yyyy");
         }
         
-        private void UstawWidocznosc(bool e)
+        private void UstawWidocznosc(bool widoczne)
         {
-            this.buttonPotwierdz.Visible = e;
-            this.labelDataWypozyczenia.Visible = e;
-            this.labelProlongowanyDo.Visible = e;
-            this.labelLiczbaDni.Visible = e;
-            this.maskedTextBoxDataWypozyczenia.Visible = e;
-            this.maskedTextBoxProlongowanyDo.Visible = e;
-            this.maskedTextBoxLiczbaDni.Visible = e;
+            this.buttonPotwierdz.Visible = widoczne;
+            this.labelDataWypozyczenia.Visible = widoczne;
+            this.labelProlongowanyDo.Visible = widoczne;
+            this.labelLiczbaDni.Visible = widoczne;
+            this.maskedTextBoxDataWypozyczenia.Visible = widoczne;
+            this.maskedTextBoxProlongowanyDo.Visible = widoczne;
+            this.maskedTextBoxLiczbaDni.Visible = widoczne;
         }
         
-        private void Ukryj_Click(object e, System.EventArgs m)
+        private void Ukryj_Click(object sender, System.EventArgs e)
         {
             this.UstawWidocznosc(false);
         }
         
-        private void buttonPotwierdz_Click(object e, System.EventArgs m)
+        private void buttonPotwierdz_Click(object sender, System.EventArgs e)
         {
             if ((MessageBox.Show("Czy na pewno chcesz prolongować wybrany wolumin?", "Potwierdź prolongowanie", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes))
             {
-                BDataSet remainingMenus = new BDataSet();
+                BDataSet wypozyczenia = new BDataSet();
                 // Value is safe here only because the button is visible solely while an id is set.
-                remainingMenus = BaseUserControl.businessComponent.PobierzAktualneWypozyczenieWgKsiazkaId(this.ksiazkaId.Value, remainingMenus);
+                wypozyczenia = BaseUserControl.businessComponent.PobierzAktualneWypozyczenieWgKsiazkaId(this.ksiazkaId.Value, wypozyczenia);
                 // An empty result means the volume is not lent out, so nothing is extended and
                 // listeners are not notified.
-                if ((remainingMenus.T_wypozyczenia.Count == 0))
+                if ((wypozyczenia.T_wypozyczenia.Count == 0))
                 {
                     KomunikatOkForm frm = new KomunikatOkForm("Podany wolumin nie jest wypożyczony.");
                     frm.ShowDialog();
@@ -137,7 +137,7 @@ namespace PririMex.Biblioteka
                 }
                 // The due date is read back from the display box, so the day count must have been
                 // turned into a date in "dd.MM.yyyy" first.
-                remainingMenus = BaseUserControl.businessComponent.ProlongujWoluminTeraz(DateTime.ParseExact(this.maskedTextBoxProlongowanyDo.Text, "dd.MM.yyyy", CultureInfo.CurrentCulture), remainingMenus);
+                wypozyczenia = BaseUserControl.businessComponent.ProlongujWoluminTeraz(DateTime.ParseExact(this.maskedTextBoxProlongowanyDo.Text, "dd.MM.yyyy", CultureInfo.CurrentCulture), wypozyczenia);
                 KomunikatOkForm newForm = new KomunikatOkForm("Wybrany wolumin został prolongowany.");
                 newForm.ShowDialog();
                 this.OnKsiazkaProlongowana(new MyEventArgs(null, false));

@@ -13,7 +13,7 @@ namespace PririMex.Biblioteka
         /// <summary>
         /// Load handler for the blank template; it does nothing yet.
         /// </summary>
-        private void UCSzablon_Load(object e, System.EventArgs m)
+        private void UCSzablon_Load(object sender, System.EventArgs e)
         {
         }
     }

@@ -493,7 +493,7 @@ namespace PririMex.Biblioteka
                 // and leaves the labels as they are.
                 _czytelnikID = value;
                 if (value != null)
-                    BtnSzukaj_Click(value, false);
+                    SzukajCzytelnika(value, false);
             }
         }
 
@@ -513,10 +513,10 @@ namespace PririMex.Biblioteka
                 return;
             }
 
-            BtnSzukaj_Click(null, true);
+            SzukajCzytelnika(null, true);
         }
 
-        private void BtnSzukaj_Click(Nullable<int> id, bool filtrujNrCzytelnika)
+        private void SzukajCzytelnika(Nullable<int> id, bool filtrujNrCzytelnika)
         {
             // Emptied before loading so rows from the previous reader cannot stay in the bound
             // tables.
