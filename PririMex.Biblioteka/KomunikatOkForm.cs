@@ -98,7 +98,7 @@ namespace PririMex.Biblioteka
             containerStyle.FadeColor = global::System.Drawing.Color.FromArgb(155, 207, 152);
             containerStyle.FillStyle = (global::PureComponents.NicePanel.FillStyle)4;
             containerStyle.FlashItemBackColor = global::System.Drawing.Color.Red;
-            containerStyle.FocusItemBackColor = global::System.Drawing.Color.FromArgb((int)byte.MaxValue, (int)byte.MaxValue, 128);
+            containerStyle.FocusItemBackColor = global::System.Drawing.Color.FromArgb(byte.MaxValue, byte.MaxValue, 128);
             containerStyle.Font = new global::System.Drawing.Font("Arial", 8.25f, FontStyle.Regular, GraphicsUnit.Point, 238);
             containerStyle.ForeColor = Color.Black;
             containerStyle.Shape = global::PureComponents.NicePanel.Shape.Rectangle;
@@ -108,7 +108,7 @@ namespace PririMex.Biblioteka
             panelHeaderStyle.FadeColor = global::System.Drawing.Color.LightGreen;
             panelHeaderStyle.FillStyle = (global::PureComponents.NicePanel.FillStyle)2;
             panelHeaderStyle.FlashBackColor = global::System.Drawing.Color.FromArgb(243, 122, 1);
-            panelHeaderStyle.FlashFadeColor = global::System.Drawing.Color.FromArgb((int)byte.MaxValue, 215, 159);
+            panelHeaderStyle.FlashFadeColor = global::System.Drawing.Color.FromArgb(byte.MaxValue, 215, 159);
             panelHeaderStyle.FlashForeColor = global::System.Drawing.Color.White;
             panelHeaderStyle.Font = new global::System.Drawing.Font("Arial", 8.25f);
             panelHeaderStyle.ForeColor = global::System.Drawing.Color.FromArgb(184, 233, 184);
@@ -120,10 +120,10 @@ namespace PririMex.Biblioteka
             panelHeaderStyle2.FadeColor = global::System.Drawing.Color.DarkGreen;
             panelHeaderStyle2.FillStyle = (global::PureComponents.NicePanel.FillStyle)1;
             panelHeaderStyle2.FlashBackColor = global::System.Drawing.Color.FromArgb(243, 122, 1);
-            panelHeaderStyle2.FlashFadeColor = global::System.Drawing.Color.FromArgb((int)byte.MaxValue, 215, 159);
+            panelHeaderStyle2.FlashFadeColor = global::System.Drawing.Color.FromArgb(byte.MaxValue, 215, 159);
             panelHeaderStyle2.FlashForeColor = global::System.Drawing.Color.White;
             panelHeaderStyle2.Font = new global::System.Drawing.Font("Arial", 9.75f, FontStyle.Bold);
-            panelHeaderStyle2.ForeColor = global::System.Drawing.Color.FromArgb(192, (int)byte.MaxValue, 192);
+            panelHeaderStyle2.ForeColor = global::System.Drawing.Color.FromArgb(192, byte.MaxValue, 192);
             panelHeaderStyle2.Size = 24;
             panelHeaderStyle2.TextAlign = global::System.Drawing.ContentAlignment.MiddleLeft;
             panelStyle.HeaderStyle = panelHeaderStyle2;
@@ -142,7 +142,7 @@ namespace PririMex.Biblioteka
             this.buttonOk.Text = "OK";
             this.buttonOk.UseVisualStyleBackColor = true;
             base.AcceptButton = this.buttonOk;
-            base.AutoScaleDimensions = new SizeF((float)6f, (float)13f);
+            base.AutoScaleDimensions = new SizeF(6f, 13f);
             base.AutoScaleMode = AutoScaleMode.Font;
             base.CancelButton = this.buttonOk;
             base.ClientSize = new Size(334, 208);

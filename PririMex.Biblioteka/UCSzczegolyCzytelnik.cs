@@ -194,7 +194,7 @@ namespace PririMex.Biblioteka
             this.lblGodzinyWolontariatu.Text = StringLookup.ah(-991801620);
 
             this.lbl.BackColor = System.Drawing.Color.Transparent;
-            this.lbl.Font = new System.Drawing.Font(StringLookup.ah(-991797967), 8.25f, (System.Drawing.FontStyle)(System.Drawing.FontStyle.Bold), (System.Drawing.GraphicsUnit)System.Drawing.GraphicsUnit.Point, (byte)238);
+            this.lbl.Font = new System.Drawing.Font(StringLookup.ah(-991797967), 8.25f, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, (byte)238);
             this.lbl.Location = new System.Drawing.Point(3, 279);
             this.lbl.Name = StringLookup.ah(-991802001);
             this.lbl.Size = new System.Drawing.Size(176, 13);
@@ -203,7 +203,7 @@ namespace PririMex.Biblioteka
             this.lbl.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
 
             this.lbl2.BackColor = System.Drawing.Color.Transparent;
-            this.lbl2.Font = new System.Drawing.Font(StringLookup.ah(-991797967), 8.25f, (System.Drawing.FontStyle)(System.Drawing.FontStyle.Bold), (System.Drawing.GraphicsUnit)System.Drawing.GraphicsUnit.Point, (byte)238);
+            this.lbl2.Font = new System.Drawing.Font(StringLookup.ah(-991797967), 8.25f, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, (byte)238);
             this.lbl2.Location = new System.Drawing.Point(3, 199);
             this.lbl2.Name = StringLookup.ah(-991801950);
             this.lbl2.Size = new System.Drawing.Size(100, 13);
@@ -212,7 +212,7 @@ namespace PririMex.Biblioteka
             this.lbl2.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
 
             this.lbl3.BackColor = System.Drawing.Color.Transparent;
-            this.lbl3.Font = new System.Drawing.Font(StringLookup.ah(-991797967), 8.25f, (System.Drawing.FontStyle)(System.Drawing.FontStyle.Bold), (System.Drawing.GraphicsUnit)System.Drawing.GraphicsUnit.Point, (byte)238);
+            this.lbl3.Font = new System.Drawing.Font(StringLookup.ah(-991797967), 8.25f, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, (byte)238);
             this.lbl3.Location = new System.Drawing.Point(3, 219);
             this.lbl3.Name = StringLookup.ah(-991801915);
             this.lbl3.Size = new System.Drawing.Size(100, 13);
@@ -221,7 +221,7 @@ namespace PririMex.Biblioteka
             this.lbl3.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
 
             this.lbl4.BackColor = System.Drawing.Color.Transparent;
-            this.lbl4.Font = new System.Drawing.Font(StringLookup.ah(-991797967), 8.25f, (System.Drawing.FontStyle)(System.Drawing.FontStyle.Bold), (System.Drawing.GraphicsUnit)System.Drawing.GraphicsUnit.Point, (byte)238);
+            this.lbl4.Font = new System.Drawing.Font(StringLookup.ah(-991797967), 8.25f, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, (byte)238);
             this.lbl4.Location = new System.Drawing.Point(3, 239);
             this.lbl4.Name = StringLookup.ah(-991801873);
             this.lbl4.Size = new System.Drawing.Size(100, 13);
@@ -230,7 +230,7 @@ namespace PririMex.Biblioteka
             this.lbl4.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
 
             this.lbl5.BackColor = System.Drawing.Color.Transparent;
-            this.lbl5.Font = new System.Drawing.Font(StringLookup.ah(-991797967), 8.25f, (System.Drawing.FontStyle)(System.Drawing.FontStyle.Bold), (System.Drawing.GraphicsUnit)System.Drawing.GraphicsUnit.Point, (byte)238);
+            this.lbl5.Font = new System.Drawing.Font(StringLookup.ah(-991797967), 8.25f, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, (byte)238);
             this.lbl5.Location = new System.Drawing.Point(3, 259);
             this.lbl5.Name = StringLookup.ah(-991802350);
             this.lbl5.Size = new System.Drawing.Size(176, 13);
@@ -239,7 +239,7 @@ namespace PririMex.Biblioteka
             this.lbl5.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
 
             this.lbl6.BackColor = System.Drawing.Color.Transparent;
-            this.lbl6.Font = new System.Drawing.Font(StringLookup.ah(-991797967), 8.25f, (System.Drawing.FontStyle)(System.Drawing.FontStyle.Bold), (System.Drawing.GraphicsUnit)System.Drawing.GraphicsUnit.Point, (byte)238);
+            this.lbl6.Font = new System.Drawing.Font(StringLookup.ah(-991797967), 8.25f, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, (byte)238);
             this.lbl6.Location = new System.Drawing.Point(3, 179);
             this.lbl6.Name = StringLookup.ah(-991802293);
             this.lbl6.Size = new System.Drawing.Size(100, 13);
@@ -248,7 +248,7 @@ namespace PririMex.Biblioteka
             this.lbl6.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
 
             this.lbl7.BackColor = System.Drawing.Color.Transparent;
-            this.lbl7.Font = new System.Drawing.Font(StringLookup.ah(-991797967), 8.25f, (System.Drawing.FontStyle)(System.Drawing.FontStyle.Bold), (System.Drawing.GraphicsUnit)System.Drawing.GraphicsUnit.Point, (byte)238);
+            this.lbl7.Font = new System.Drawing.Font(StringLookup.ah(-991797967), 8.25f, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, (byte)238);
             this.lbl7.Location = new System.Drawing.Point(3, 159);
             this.lbl7.Name = StringLookup.ah(-991802266);
             this.lbl7.Size = new System.Drawing.Size(100, 13);
@@ -257,7 +257,7 @@ namespace PririMex.Biblioteka
             this.lbl7.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
 
             this.lbl8.BackColor = System.Drawing.Color.Transparent;
-            this.lbl8.Font = new System.Drawing.Font(StringLookup.ah(-991797967), 8.25f, (System.Drawing.FontStyle)(System.Drawing.FontStyle.Bold), (System.Drawing.GraphicsUnit)System.Drawing.GraphicsUnit.Point, (byte)238);
+            this.lbl8.Font = new System.Drawing.Font(StringLookup.ah(-991797967), 8.25f, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, (byte)238);
             this.lbl8.Location = new System.Drawing.Point(3, 139);
             this.lbl8.Name = StringLookup.ah(-991802232);
             this.lbl8.Size = new System.Drawing.Size(100, 13);
@@ -266,7 +266,7 @@ namespace PririMex.Biblioteka
             this.lbl8.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
 
             this.lbl9.BackColor = System.Drawing.Color.Transparent;
-            this.lbl9.Font = new System.Drawing.Font(StringLookup.ah(-991797967), 8.25f, (System.Drawing.FontStyle)(System.Drawing.FontStyle.Bold), (System.Drawing.GraphicsUnit)System.Drawing.GraphicsUnit.Point, (byte)238);
+            this.lbl9.Font = new System.Drawing.Font(StringLookup.ah(-991797967), 8.25f, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, (byte)238);
             this.lbl9.Location = new System.Drawing.Point(3, 119);
             this.lbl9.Name = StringLookup.ah(-991802197);
             this.lbl9.Size = new System.Drawing.Size(100, 13);
@@ -275,7 +275,7 @@ namespace PririMex.Biblioteka
             this.lbl9.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
 
             this.lbl10.BackColor = System.Drawing.Color.Transparent;
-            this.lbl10.Font = new System.Drawing.Font(StringLookup.ah(-991797967), 8.25f, (System.Drawing.FontStyle)(System.Drawing.FontStyle.Bold), (System.Drawing.GraphicsUnit)System.Drawing.GraphicsUnit.Point, (byte)238);
+            this.lbl10.Font = new System.Drawing.Font(StringLookup.ah(-991797967), 8.25f, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, (byte)238);
             this.lbl10.Location = new System.Drawing.Point(3, 99);
             this.lbl10.Name = StringLookup.ah(-991802170);
             this.lbl10.Size = new System.Drawing.Size(100, 13);
@@ -284,7 +284,7 @@ namespace PririMex.Biblioteka
             this.lbl10.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
 
             this.lbl11.BackColor = System.Drawing.Color.Transparent;
-            this.lbl11.Font = new System.Drawing.Font(StringLookup.ah(-991797967), 8.25f, (System.Drawing.FontStyle)(System.Drawing.FontStyle.Bold), (System.Drawing.GraphicsUnit)System.Drawing.GraphicsUnit.Point, (byte)238);
+            this.lbl11.Font = new System.Drawing.Font(StringLookup.ah(-991797967), 8.25f, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, (byte)238);
             this.lbl11.Location = new System.Drawing.Point(3, 79);
             this.lbl11.Name = StringLookup.ah(-991802124);
             this.lbl11.Size = new System.Drawing.Size(100, 13);
@@ -293,7 +293,7 @@ namespace PririMex.Biblioteka
             this.lbl11.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
 
             this.lbl12.BackColor = System.Drawing.Color.Transparent;
-            this.lbl12.Font = new System.Drawing.Font(StringLookup.ah(-991797967), 8.25f, (System.Drawing.FontStyle)(System.Drawing.FontStyle.Bold), (System.Drawing.GraphicsUnit)System.Drawing.GraphicsUnit.Point, (byte)238);
+            this.lbl12.Font = new System.Drawing.Font(StringLookup.ah(-991797967), 8.25f, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, (byte)238);
             this.lbl12.Location = new System.Drawing.Point(3, 59);
             this.lbl12.Name = StringLookup.ah(-991801434);
             this.lbl12.Size = new System.Drawing.Size(100, 13);
@@ -313,7 +313,7 @@ namespace PririMex.Biblioteka
 
             this.lblIDCzytelnika.BackColor = System.Drawing.Color.Transparent;
             this.lblIDCzytelnika.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
-            this.lblIDCzytelnika.Font = new System.Drawing.Font(StringLookup.ah(-991797967), 8.25f, (System.Drawing.FontStyle)(System.Drawing.FontStyle.Bold), System.Drawing.GraphicsUnit.Point, (byte)238);
+            this.lblIDCzytelnika.Font = new System.Drawing.Font(StringLookup.ah(-991797967), 8.25f, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, (byte)238);
             this.lblIDCzytelnika.Location = new System.Drawing.Point(3, 26);
             this.lblIDCzytelnika.Name = StringLookup.ah(-991801590);
             this.lblIDCzytelnika.Size = new System.Drawing.Size(76, 26);
@@ -342,9 +342,9 @@ namespace PririMex.Biblioteka
             this.szczegolyCzytelnikaPanel.BackColor = System.Drawing.Color.Transparent;
             this.szczegolyCzytelnikaPanel.CollapseButton = false;
             ContainerImage1.Alignment = System.Drawing.ContentAlignment.BottomRight;
-            ContainerImage1.ClipArt = (PureComponents.NicePanel.ImageClipArt)(PureComponents.NicePanel.ImageClipArt.None);
+            ContainerImage1.ClipArt = PureComponents.NicePanel.ImageClipArt.None;
             ContainerImage1.Image = null;
-            ContainerImage1.Size = (PureComponents.NicePanel.ContainerImageSize)(PureComponents.NicePanel.ContainerImageSize.Small);
+            ContainerImage1.Size = PureComponents.NicePanel.ContainerImageSize.Small;
             ContainerImage1.Transparency = 50;
             this.szczegolyCzytelnikaPanel.ContainerImage = ContainerImage1;
             this.szczegolyCzytelnikaPanel.ContextMenuButton = false;
@@ -377,18 +377,18 @@ namespace PririMex.Biblioteka
             ((System.Windows.Forms.Control)this.szczegolyCzytelnikaPanel).Controls.Add(this.lbl2);
             ((System.Windows.Forms.Control)this.szczegolyCzytelnikaPanel).Controls.Add(this.lbl);
             this.szczegolyCzytelnikaPanel.Dock = System.Windows.Forms.DockStyle.Fill;
-            HeaderImage1.ClipArt = (PureComponents.NicePanel.ImageClipArt)(PureComponents.NicePanel.ImageClipArt.None);
+            HeaderImage1.ClipArt = PureComponents.NicePanel.ImageClipArt.None;
             HeaderImage1.Image = null;
             this.szczegolyCzytelnikaPanel.FooterImage = HeaderImage1;
             this.szczegolyCzytelnikaPanel.FooterText = StringLookup.ah(-991802547);
             this.szczegolyCzytelnikaPanel.ForeColor = System.Drawing.Color.Black;
-            HeaderImage2.ClipArt = (PureComponents.NicePanel.ImageClipArt)(PureComponents.NicePanel.ImageClipArt.Cross);
+            HeaderImage2.ClipArt = PureComponents.NicePanel.ImageClipArt.Cross;
             HeaderImage2.Image = null;
             this.szczegolyCzytelnikaPanel.HeaderImage = HeaderImage2;
             this.szczegolyCzytelnikaPanel.HeaderText = StringLookup.ah(-991801810);
             this.szczegolyCzytelnikaPanel.IsExpanded = true;
             this.szczegolyCzytelnikaPanel.Location = new System.Drawing.Point(0, 0);
-            this.szczegolyCzytelnikaPanel.MouseMoveTarget = (PureComponents.NicePanel.MouseMoveTarget)(PureComponents.NicePanel.MouseMoveTarget.Form);
+            this.szczegolyCzytelnikaPanel.MouseMoveTarget = PureComponents.NicePanel.MouseMoveTarget.Form;
             this.szczegolyCzytelnikaPanel.Name = StringLookup.ah(-991798016);
             this.szczegolyCzytelnikaPanel.OriginalFooterVisible = true;
             this.szczegolyCzytelnikaPanel.OriginalHeight = 0;
@@ -426,7 +426,7 @@ namespace PririMex.Biblioteka
             PanelHeaderStyle2.FlashBackColor = System.Drawing.Color.FromArgb(((int)(((byte)(243)))), ((int)(((byte)(122)))), ((int)(((byte)(1)))));
             PanelHeaderStyle2.FlashFadeColor = System.Drawing.Color.FromArgb(((int)(((byte)(255)))), ((int)(((byte)(215)))), ((int)(((byte)(159)))));
             PanelHeaderStyle2.FlashForeColor = System.Drawing.Color.White;
-            PanelHeaderStyle2.Font = new System.Drawing.Font(StringLookup.ah(-991797967), 9.75f, (System.Drawing.FontStyle)(System.Drawing.FontStyle.Bold));
+            PanelHeaderStyle2.Font = new System.Drawing.Font(StringLookup.ah(-991797967), 9.75f, System.Drawing.FontStyle.Bold);
             PanelHeaderStyle2.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(215)))), ((int)(((byte)(230)))), ((int)(((byte)(251)))));
             PanelHeaderStyle2.Size = 24;
             PanelHeaderStyle2.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -603,7 +603,7 @@ namespace PririMex.Biblioteka
         private void TelefonNull_Convert(System.Object sender, System.Windows.Forms.ConvertEventArgs e)
         {
             if (e.Value is DateTime)
-                e.Value = (e.Value as Nullable<DateTime>).Value.ToString(StringLookup.ah(-991797480));
+                e.Value = ((DateTime)e.Value).ToString(StringLookup.ah(-991797480));
         }
 
         private void UsunFiltry_Click(object sender, System.EventArgs e)
