@@ -69,53 +69,53 @@ namespace PririMex.EmailSupport
 				else if ((cArray[i]>=0x21 && cArray[i]<=0x3c) || (cArray[i]>=0x3e && cArray[i]<=0x7E) ) 
 				{
 					writeChar(76, ref cc, 1, sb);
-					sb.Append(Convert.ToChar(cArray[i]));
+					sb.Append(cArray[i]);
 				}
 					// tabs and space are encoded in ascii unless they occur at the end of a line.
 					// just treating them like normal chars for casting. 
 				else if( (cArray[i]=='\t' || cArray[i]==' ') && peek(i,cArray,1)!='\r' && peek(i,cArray,1)!='\n') 
 				{ 
 					writeChar(76, ref cc ,0,sb);
-					sb.Append(Convert.ToChar(cArray[i]));
+					sb.Append(cArray[i]);
 					cc++;
 				}
 				else // time for some magic. this will truncate the byte otherwise
 				{
-					bool turkish = false;
-					string trk = string.Empty;
+					bool polish = false;
+					string polishHex = string.Empty;
 					// These letters get their two-byte UTF-8 value, each byte escaped on its own
 					// (=C5=82), six characters in all.
 					switch(cArray[i])
 					{
-						case 'Ó': turkish = true; trk = "C393";break;//[C3][93]
-						case 'ó': turkish = true; trk = "C3B3";break;//[C3][B3]
-						case 'Ą': turkish = true; trk = "C484";break;//[C4][84]
-						case 'ą': turkish = true; trk = "C485";break;//[C4][85]
-						case 'Ć': turkish = true; trk = "C486";break;//[C4][86]
-						case 'ć': turkish = true; trk = "C487";break;//[C4][87]
-						case 'Ę': turkish = true; trk = "C498";break;//[C4][98]
-						case 'ę': turkish = true; trk = "C499";break;//[C4][99]
-						case 'Ł': turkish = true; trk = "C581";break;//[C5][81]
-						case 'ł': turkish = true; trk = "C582";break;//[C5][82]
-						case 'Ń': turkish = true; trk = "C583";break;//[C5][83]
-						case 'ń': turkish = true; trk = "C584";break;//[C5][84]
-						case 'Ś': turkish = true; trk = "C59A";break;//[C5][9A]
-						case 'ś': turkish = true; trk = "C59B";break;//[C5][9B]
-						case 'Ż': turkish = true; trk = "C5BB";break;//[C5][BB]
-						case 'ż': turkish = true; trk = "C5BC";break;//[C5][BC]
-						case 'Ź': turkish = true; trk = "C5B9";break;//[C5][B9]
-						case 'ź': turkish = true; trk = "C5BA";break;//[C5][BA]
+						case 'Ó': polish = true; polishHex = "C393";break;//[C3][93]
+						case 'ó': polish = true; polishHex = "C3B3";break;//[C3][B3]
+						case 'Ą': polish = true; polishHex = "C484";break;//[C4][84]
+						case 'ą': polish = true; polishHex = "C485";break;//[C4][85]
+						case 'Ć': polish = true; polishHex = "C486";break;//[C4][86]
+						case 'ć': polish = true; polishHex = "C487";break;//[C4][87]
+						case 'Ę': polish = true; polishHex = "C498";break;//[C4][98]
+						case 'ę': polish = true; polishHex = "C499";break;//[C4][99]
+						case 'Ł': polish = true; polishHex = "C581";break;//[C5][81]
+						case 'ł': polish = true; polishHex = "C582";break;//[C5][82]
+						case 'Ń': polish = true; polishHex = "C583";break;//[C5][83]
+						case 'ń': polish = true; polishHex = "C584";break;//[C5][84]
+						case 'Ś': polish = true; polishHex = "C59A";break;//[C5][9A]
+						case 'ś': polish = true; polishHex = "C59B";break;//[C5][9B]
+						case 'Ż': polish = true; polishHex = "C5BB";break;//[C5][BB]
+						case 'ż': polish = true; polishHex = "C5BC";break;//[C5][BC]
+						case 'Ź': polish = true; polishHex = "C5B9";break;//[C5][B9]
+						case 'ź': polish = true; polishHex = "C5BA";break;//[C5][BA]
 					}
 
 					// Any other character is escaped byte by byte in the given encoding, e.g. € in
 					// UTF-8 gives =E2=82=AC.
 					byte[] bytes = encoding.GetBytes(cArray, i, 1);
-					writeChar(76, ref cc ,turkish ? 6 : 3 * bytes.Length, sb);
-					if(!turkish) 
+					writeChar(76, ref cc ,polish ? 6 : 3 * bytes.Length, sb);
+					if(!polish) 
 						foreach(byte b in bytes)
 							sb.Append("="+b.ToString("X2"));
 					else
-						sb.Append("="+trk.Insert(2, "="));
+						sb.Append("="+polishHex.Insert(2, "="));
 
 				}
 			}
