@@ -191,7 +191,6 @@ namespace PririMex.EmailSupport
 				// Reads the server greeting first; the EHLO reply is then read in the next try
 				// block.
 				stream.Read (streamWorkData, 0, streamWorkData.Length);
-				requestString = Encoding.ASCII.GetString (streamWorkData);
 				requestString = "EHLO " + Dns.GetHostName () + "\r\n";
 				buffer = Encoding.ASCII.GetBytes (requestString);
 				stream.Write (buffer, 0, buffer.Length);
@@ -437,7 +436,7 @@ namespace PririMex.EmailSupport
 
 				// Every backslash in Message becomes CRLF; a null Message throws here and is
 				// wrapped below.
-				string strMessageContent = Message.Replace (@"\", "\r\n").Replace ("UTF-8", "UTF-8").Replace (@"WINDOWS-949", "\r\n");
+				string strMessageContent = Message.Replace (@"\", "\r\n").Replace (@"WINDOWS-949", "\r\n");
 				// Replace the matched text in the InputText using the replacement pattern
 				strMessageContent = regex.Replace(strMessageContent,"UTF-8");
 
